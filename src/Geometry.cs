@@ -32,10 +32,10 @@ namespace RE_RE {
         /// Same as above but the lines are given as Ax + By + C = 0; parallel lines give (-1, -1)
         /// here, not Point.Empty.
         /// </summary>
-        public static Point GetLinesIntersectionPoint(double firstLineA, double firstLineB, double firstLineC,
-            double secondLineA, double secondLineB, double secondLineC,
+        public static Point GetLinesIntersectionPoint(double firstA, double firstB, double firstC,
+            double secondA, double secondB, double secondC,
             out bool areLinesIntersecting) {
-            var denominator = firstLineA * secondLineB - secondLineA * firstLineB;
+            var denominator = firstA * secondB - secondA * firstB;
             if (denominator == 0.0) {
                 areLinesIntersecting = false;
                 return new Point(-1, -1);
@@ -43,8 +43,8 @@ namespace RE_RE {
 
             areLinesIntersecting = true;
 
-            var x = (firstLineB * secondLineC - secondLineB * firstLineC) / denominator;
-            var y = (secondLineA * firstLineC - firstLineA * secondLineC) / denominator;
+            var x = (firstB * secondC - secondB * firstC) / denominator;
+            var y = (secondA * firstC - firstA * secondC) / denominator;
 
             return new Point((int) x, (int) y);
         }
