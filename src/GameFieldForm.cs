@@ -292,8 +292,9 @@ namespace RE_RE {
             };
             buttonExit.Click += (sender, args) => {
                 // Clears Pause so the Back button of a later high-score screen returns to the main
-                // menu.
+                // menu, and ends the game so it no longer runs behind the menu.
                 Pause = false;
+                gameStarted = false;
                 Controls.Clear();
                 DrawMainMenu();
             };
