@@ -50,9 +50,11 @@ namespace RE_RE.Tests
                 var extras = GameField.GameObjects.OfType<Creature>()
                     .Where(creature => creature != GameField.Player && rows[creature.Position.Y / 64][creature.Position.X / 64] == '.')
                     .ToList();
+                // A monster's template symbol is the first letter of its class name.
                 var spent = extras.Sum(creature => LvlElements.Monsters.Single(monster => monster.Item1 == creature.GetType().Name[0]).Item2);
 
                 Assert.LessOrEqual(spent, budget);
+                // A budget this large makes a monster certain on every floor cell.
                 if (budget > 95000)
                     Assert.AreEqual(Cells(rows, '.').Count(cell => cell.X > 0 && cell.Y > 0 && cell.X < 17 * 64 && cell.Y < 10 * 64), extras.Count);
             }

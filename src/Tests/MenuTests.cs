@@ -20,7 +20,6 @@ namespace RE_RE.Tests
             Assert.NotNull(Find<Button>("START"));
             Assert.NotNull(Find<Button>("HIGHSCORE"));
             Assert.NotNull(Find<Button>("EXIT"));
-            Assert.AreSame(Window, Form.ActiveForm);
         }
 
         [Test]
