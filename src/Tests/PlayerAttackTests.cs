@@ -8,6 +8,13 @@ namespace RE_RE.Tests
     [TestFixture]
     class PlayerAttackTests : FormTest
     {
+        private static DMonster MonsterAt(int x, int y)
+        {
+            var monster = new DMonster(100, 15) { Position = new Point(x, y) };
+            GameField.AddGameobject(monster);
+            return monster;
+        }
+
         [Test]
         public void LeftClick_HitsCreaturesOnTheLineWithinRange()
         {
@@ -15,14 +22,10 @@ namespace RE_RE.Tests
             Put(GameField.Player, 5, 5);
             // The player's centre is (342, 347); the click is straight to its right. The monsters
             // stand in their shooting range, so they keep still.
-            var killed = Put(new DMonster(100, 15), 5, 5);
-            killed.Position = new Point(380, 330);
-            var behind = Put(new DMonster(100, 15), 5, 5);
-            behind.Position = new Point(400, 300);
-            var beyondRange = Put(new DMonster(100, 15), 5, 5);
-            beyondRange.Position = new Point(420, 330);
-            var offTheLine = Put(new DMonster(100, 15), 5, 5);
-            offTheLine.Position = new Point(380, 420);
+            var killed = MonsterAt(380, 330);
+            var behind = MonsterAt(400, 300);
+            var beyondRange = MonsterAt(420, 330);
+            var offTheLine = MonsterAt(380, 420);
             Pump(50);
             killed.Health = 40;
 
