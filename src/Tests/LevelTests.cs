@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -44,9 +45,9 @@ namespace RE_RE.Tests
                 GameField.NextLevel();
 
                 // The template is the one whose walls stand where the level's walls do.
-                var walls = GameField.GameObjects.OfType<Wall>().Select(wall => wall.Position).ToList();
+                var walls = GameField.GameObjects.OfType<Wall>().Select(wall => wall.Position);
                 var rows = LvlElements.Lvls.Values.Select(template => template.Split(new[] { "\r\n" }, StringSplitOptions.None))
-                    .Single(template => Cells(template, 'W').Count() == walls.Count && Cells(template, 'W').All(walls.Contains));
+                    .Single(template => new HashSet<Point>(Cells(template, 'W')).SetEquals(walls));
                 var extras = GameField.GameObjects.OfType<Creature>()
                     .Where(creature => creature != GameField.Player && rows[creature.Position.Y / 64][creature.Position.X / 64] == '.')
                     .ToList();
