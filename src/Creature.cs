@@ -62,6 +62,11 @@ namespace RE_RE
         {
             Image = Image.FromFile("Textures/creature.png");
             RecalculateCollision();
+            moveTimer.Interval = 100;
+            moveTimer.Tick += (sender, args) =>
+            {
+                moveTimePassed++;
+            };
         }
 
         /// <summary>
@@ -142,13 +147,6 @@ namespace RE_RE
             double distance = this.Center.GetDistanceBetween(point);
 
             moveTimePassed = 5;
-            moveTimer.Interval = 100;
-            // A new Tick handler is attached on every call, so handlers accumulate on the same
-            // timer.
-            moveTimer.Tick += (sender, args) => 
-            {
-                moveTimePassed++;
-            };
 
             // Diagonal step length for Speed on both axes; with Speed 5 this is (int)Math.Sqrt(50)
             // = 7 pixels per axis.
@@ -185,7 +183,7 @@ namespace RE_RE
         public Stack<Direction> GetDirectionsToPoint(Point point)
         {
             Stack<Direction> directions = new Stack<Direction>();
-            double distance = this.Center.GetDistanceBetween(point);
+            double distance = this.Position.GetDistanceBetween(point);
             // Step count is the distance divided by Speed; the loops below push ceil(steps)
             // entries, for example 64 / 5 = 12.8 gives 13.
             double steps = distance / Speed;
@@ -279,9 +277,8 @@ namespace RE_RE
                     delta.X = -speed;
                     break;
                 case Direction.Right:
-                    // Rightward limit uses a 10 pixel margin below the last inner column, while
-                    // the clamped step uses plus 10.
-                    if(tmpPosition.X + Speed < (GameField.Map.GetLength(0) - 2) * tileSize - 10)
+                    // Rightward limit is the second-to-last column plus 10 pixels, as for Down.
+                    if(tmpPosition.X + Speed < (GameField.Map.GetLength(0) - 2) * tileSize + 10)
                     speed = CheckCreature(Direction.Right, speed);
                     else
                         speed = (GameField.Map.GetLength(0) - 2) * tileSize + 10 - tmpPosition.X;
@@ -304,8 +301,7 @@ namespace RE_RE
             int top = CollisionRectangle.Top;
             int right = CollisionRectangle.Right;
             int bottom = CollisionRectangle.Bottom;
-            // With several overlapping blockers the last one in GameObjects decides the returned
-            // distance.
+            // With several blockers the nearest one decides the returned distance.
             foreach (IGameObject creature in GameField.GameObjects)
             {
                 if (creature != this && creature.Solid)
@@ -318,20 +314,20 @@ namespace RE_RE
                             // minus 1 because Rectangle.Right and Bottom lie outside the
                             // rectangle.
                             if (tmpCollision.Contains(left, top - Speed) || tmpCollision.Contains(right - 1, top - Speed))
-                                speed = top - tmpCollision.Bottom;
+                                speed = Math.Min(speed, top - tmpCollision.Bottom);
                             break;
                         case Direction.Down:
                             if (tmpCollision.Contains(left, bottom + Speed) || tmpCollision.Contains(right - 1, bottom + Speed))
-                                speed = tmpCollision.Top - bottom;
+                                speed = Math.Min(speed, tmpCollision.Top - bottom);
                             break;
                         case Direction.Left:
 
                             if (tmpCollision.Contains(left - Speed, top) || tmpCollision.Contains(left - Speed, bottom - 1))
-                                speed = left - tmpCollision.Right;
+                                speed = Math.Min(speed, left - tmpCollision.Right);
                             break;
                         case Direction.Right:
                             if (tmpCollision.Contains(right + Speed, top) || tmpCollision.Contains(right + Speed, bottom - 1))
-                                speed = tmpCollision.Left - right;
+                                speed = Math.Min(speed, tmpCollision.Left - right);
                             break;
                     }
                 }
@@ -360,9 +356,9 @@ namespace RE_RE
                 ClearNearestWaypoint();
             Waypoint[,] WayPoints = GameField.WayPoints;
             
-            // WayPoints[0, 0] is the starting candidate even when it is occupied, so if every
-            // waypoint is taken the creature shares it.
-            double minDistance = this.Center.GetDistanceBetween(WayPoints[0, 0].Position);
+            // WayPoints[0, 0] is kept only when every waypoint is taken; the creature then shares
+            // it.
+            double minDistance = double.MaxValue;
             Waypoint nearestWaypoint = WayPoints[0, 0];            
             int maxX = WayPoints.GetUpperBound(0);
             int maxY = WayPoints.GetUpperBound(1);

@@ -454,8 +454,9 @@ namespace RE_RE {
             // key; with none held it is Keys.None.
             KeyPressed = pressedKeys.Any() ? pressedKeys.Min() : Keys.None;
 
-            // Pause is only read here; while it is true every key release adds another pause menu.
-            if(Pause)
+            // Pause is only read here; a key release while it is true shows the pause menu unless a
+            // menu is already shown.
+            if(Pause && Controls.Count == 0)
                 DrawInGameMenu();
         }
 

@@ -11,16 +11,15 @@ namespace RE_RE
     class LvlElements
     {
         /// <summary>
-        /// Room templates are 11 rows of 18 characters split on "\r\n"; template 3 has a
-        /// 17-character first row, and columns are counted from row 0, so its last column is never
-        /// read.
+        /// Room templates are 11 rows of 18 characters split on "\r\n"; columns are counted from
+        /// row 0.
         /// </summary>
         public static readonly Dictionary<int, string> Lvls = new Dictionary<int, string>
         {
             {0, "..................\r\n..................\r\n....W.....N.......\r\n......R.......R...\r\n...W.WW..W...W.W..\r\n....D........W.W..\r\n..WWW.W..W.W.WWW..\r\n.....W...WWW......\r\n..............P...\r\n..................\r\n.................." },
             {1, "..................\r\n..................\r\n....W..R.......WW.\r\n...........SW..W..\r\n..D.WWWW..WWW..W..\r\n...W..R....WN..W..\r\n...WWWWW...WWWWW..\r\n.......W..RW.W.P..\r\n....R.............\r\n..................\r\n.................." },
             {2, "..................\r\n..................\r\n....W..RR.........\r\n......R.W.........\r\n..................\r\n..D.W.............\r\n...W..RW...WWW....\r\n..WWW.WW.W.W......\r\n....WW.WW...R.PN..\r\n..................\r\n.................." },
-            {3, ".................\r\n..................\r\n..P.W........N....\r\n.....SW.W.........\r\n..................\r\n...WW.............\r\n...W...W.....W....\r\n....WRRW.W.W......\r\n.....W.WW.........\r\n..................\r\n.................."},
+            {3, "..................\r\n..................\r\n..P.W........N....\r\n.....SW.W.........\r\n..................\r\n...WW.............\r\n...W...W.....W....\r\n....WRRW.W.W......\r\n.....W.WW.........\r\n..................\r\n.................."},
             {4, "..................\r\n..................\r\n..P.W........W....\r\n......W.WD...WS...\r\n..................\r\n...WW.............\r\n...WWWNWWWNWWW....\r\n......SW.W.WR.....\r\n.....W.WW.........\r\n..................\r\n.................." },
             {5, "..................\r\n...W..............\r\n...W........WWWR..\r\n.......WNW.....W..\r\n........W.........\r\n.....W............\r\n...D.W......R.....\r\n.WWWWW....W.W.W...\r\n..................\r\n....W....P........\r\n.................." },
             {6, "..................\r\n.........N........\r\n...............S..\r\n...W..........W...\r\n...W.D......D.W...\r\n.P................\r\n...W..W....W..W...\r\n...W..W.WW.W..W...\r\n............R.....\r\n..................\r\n.................." },
@@ -88,9 +87,8 @@ namespace RE_RE
             if (GameField.LevelCount % 5 == 0)
             {
                 currentLvlTemplate = LvlElements.BossRoom;
-                // Form.ActiveForm is null when the game window is not focused, in which case this
-                // line throws.
-                Point messageStartPoint = new Point(Form.ActiveForm.Width / 2 - 350, Form.ActiveForm.Height / 2);
+                // Placed by the game's window, which need not be the active one.
+                Point messageStartPoint = new Point(Application.OpenForms[0].Width / 2 - 350, Application.OpenForms[0].Height / 2);
                 Message message = new Message("Dee Mon is here to KILL", 2, messageStartPoint, Brushes.DarkRed, new Font("Chiller", 60, FontStyle.Bold));
                 GameFieldForm.DrawMessage(message);
                 ScoresCount = 0;

@@ -70,6 +70,9 @@ namespace RE_RE
             int moveLeftRight = Rand.Next(-1, 2);
             position.X += moveLeftRight;
 
+            // An expired message stops its timer, since a running timer keeps it alive.
+            if (this.messageTime >= this.Duration)
+                messageTimer.Stop();
             return this.messageTime >= this.Duration;
         }
     }

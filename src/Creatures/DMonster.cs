@@ -161,10 +161,10 @@ namespace RE_RE.Creatures
                     for (int i = 1; i < path.Count; i++)
                     {
                         var nextPos = path[i].Position;
-                        var distance = PointExtension.GetDistanceBetween(Center, nextPos);
+                        var distance = PointExtension.GetDistanceBetween(currentPos, nextPos);
                         Point diffPosition = new Point(nextPos.X - currentPos.X, nextPos.Y - currentPos.Y);
-                        // Pixel distance divided by Speed gives the number of unit moves pushed.
-                        // For example, 64 px at Speed 2 gives 32 steps.
+                        // Pixel distance between the two waypoints divided by Speed gives the
+                        // number of unit moves pushed. For example, 64 px at Speed 2 gives 32 steps.
                         time = (int)distance / Speed;
 
                         PointPathToPlayer.Add(nextPos);

@@ -180,10 +180,10 @@ namespace RE_RE.Creatures
                     for (int i = 1; i < path.Count; i++)
                     {
                         var nextPos = path[i].Position;
-                        var distance = PointExtension.GetDistanceBetween(Center, nextPos);
+                        var distance = PointExtension.GetDistanceBetween(currentPos, nextPos);
                         Point diffPosition = new Point(nextPos.X - currentPos.X, nextPos.Y - currentPos.Y);
-                        // Step count comes from the truncated pixel distance from Center to the
-                        // waypoint, divided by Speed.
+                        // Step count comes from the truncated pixel distance from the previous
+                        // waypoint to this one, divided by Speed.
                         time = ((int)distance / Speed);
 
                         currentPos = nextPos;

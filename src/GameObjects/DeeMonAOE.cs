@@ -21,7 +21,21 @@ namespace RE_RE.GameObjects
         /// Each read checks overlap and deals Damage when touching, so repeated reads repeat
         /// damage.
         /// </summary>
-        public bool IsDestroyed { get => TouchedPlayer() || deathTimerSecondsPassed > AliveTimeSeconds; set => isDestroyed = value; }
+        public bool IsDestroyed
+        {
+            get
+            {
+                bool destroyed = TouchedPlayer() || deathTimerSecondsPassed > AliveTimeSeconds;
+                // Once it is over its timers stop, since a running timer keeps it alive.
+                if (destroyed)
+                {
+                    deathTimer.Stop();
+                    expandTimer.Stop();
+                }
+                return destroyed;
+            }
+            set => isDestroyed = value;
+        }
         public bool Solid { get ; set ; } = false;
 
         private Timer deathTimer = new Timer();

@@ -52,7 +52,21 @@ namespace RE_RE.GameObjects
         /// Reading this has side effects: each read checks contact and, if touching, deals Damage
         /// and plays a sound, so every read while touching hits again.
         /// </summary>
-        public bool IsDestroyed { get => TouchedPlayer() || deathTimerSecondsPassed > AliveTimeSeconds; set => isDestroyed = value; }
+        public bool IsDestroyed
+        {
+            get
+            {
+                bool destroyed = TouchedPlayer() || deathTimerSecondsPassed > AliveTimeSeconds;
+                // Once it is over its timers stop, since a running timer keeps it alive.
+                if (destroyed)
+                {
+                    deathTimer.Stop();
+                    moveTimer.Stop();
+                }
+                return destroyed;
+            }
+            set => isDestroyed = value;
+        }
 
         public EnergyBall(Point position)
         {
@@ -135,10 +149,6 @@ namespace RE_RE.GameObjects
             //Move timer
             moveTimePassed = 2;
             moveTimer.Interval = 10;
-            moveTimer.Tick += (sender, args) =>
-            {
-                moveTimePassed++;
-            };
             // Step length is the diagonal of MoveSpeed on both axes, cast to int; MoveSpeed 2
             // gives sqrt(8) = 2, MoveSpeed 3 gives sqrt(18) = 4.
             int dmove = (int)System.Math.Sqrt(2 * ((int)MoveSpeed * (int)MoveSpeed));

@@ -23,9 +23,8 @@ namespace RE_RE.GameObjects
         {
             get
             {
-                // This point lies at the far corner of the collision box, which is TileSize - 10
-                // wide.
-                return new Point(Position.X + GameField.TileSize - 5, Position.Y + GameField.TileSize - 5);
+                // The middle of the collision box, which is TileSize - 10 wide.
+                return new Point(Position.X + (GameField.TileSize - 10) / 2, Position.Y + (GameField.TileSize - 10) / 2);
             }
         }
 

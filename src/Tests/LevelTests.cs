@@ -123,8 +123,12 @@ namespace RE_RE.Tests
         {
             Click("START");
             GameField.LevelCount = 4;
+            // A minimized window is not the active one.
+            Window.WindowState = FormWindowState.Minimized;
+            Pump(100);
 
             GameField.NextLevel();
+            Window.WindowState = FormWindowState.Normal;
 
             Assert.AreEqual(1, GameField.GameObjects.OfType<DeeMon>().Count());
             Pump(100);

@@ -1,4 +1,7 @@
+using System;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using NUnit.Framework;
 using RE_RE.Creatures;
 using RE_RE.GameObjects;
@@ -25,6 +28,63 @@ namespace RE_RE.Tests
             CollectionAssert.Contains(monster.PointPathToPlayer, GameField.WayPoints[6, 8].Position);
             Pump(3000);
             Assert.Less(DistanceToPlayer(monster), start);
+        }
+
+        /// <summary>
+        /// Walls on rows 5 and 6 from column 8 rightward stand between the monster and the player,
+        /// so the path first steps one tile left, then turns up past the walls' corner.
+        /// </summary>
+        [TestCase(typeof(DMonster))]
+        [TestCase(typeof(SlimeMonster))]
+        public void PathFollower_TurnsAtAWallCorner_AndComesIntoRange(Type type)
+        {
+            StartEmptyLevel();
+            Put(GameField.Player, 8, 1);
+            for (int x = 8; x <= 16; x++)
+            {
+                Put(new Wall(), x, 5);
+                Put(new Wall(), x, 6);
+            }
+            var monster = Put((Creature)Activator.CreateInstance(type, 100, 15), 8, 7);
+
+            // Monsters take the distance in whole pixels.
+            for (int i = 0; i < 100 && (int)DistanceToPlayer(monster) > monster.AttackRange; i++)
+                Pump(100);
+            Assert.LessOrEqual((int)DistanceToPlayer(monster), monster.AttackRange);
+        }
+
+        [Test]
+        public void DirectionsToAPointOneTileAway_CoverOneTile()
+        {
+            StartEmptyLevel();
+            // One tile left at Speed 5 is 64 / 5 = 12.8, so 13 steps.
+            var player = Put(GameField.Player, 5, 5);
+            var directions = player.GetDirectionsToPoint(GameField.Map[4, 5].TilePosition);
+            Assert.AreEqual(Enumerable.Repeat(Direction.Left, 13), directions);
+        }
+
+        [Test]
+        public void FinishedAttacksAndMessages_StopTheirTimers()
+        {
+            StartEmptyLevel();
+            var center = Put(GameField.Player, 5, 5).Center;
+            var attacks = new IGameObject[]
+            {
+                new EnergyBall(center), new EnergyBall(GameField.Player.Position, center),
+                new DeeMonAOE(center), new SlimeAttackAOE(center)
+            };
+            foreach (var attack in attacks)
+            {
+                attack.Update();
+                Assert.True(attack.IsDestroyed);
+            }
+            var message = new Message("Damage up!", 1, center);
+            for (int i = 0; i < 30 && !message.IsTimePassed(); i++)
+                Pump(100);
+
+            foreach (var finished in attacks.Append<object>(message))
+                foreach (var field in finished.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Where(field => field.FieldType == typeof(Timer)))
+                    Assert.False(((Timer)field.GetValue(finished)).Enabled, finished.GetType().Name + "." + field.Name);
         }
 
         [Test]
