@@ -46,7 +46,7 @@ namespace RE_RE.Creatures
             addAttackTimer.Interval = 1000;
             addAttackTimer.Tick += (sender, args) => addAttackTimePassed++;
 
-            // Set but never read in the shown code.
+            // Set but never read.
             closeAttackTimePassed = 2;
             closeAttackTimer.Interval = 1000;
             closeAttackTimer.Tick += (sender, args) => closeAttackTimePassed++;

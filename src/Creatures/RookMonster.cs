@@ -102,7 +102,7 @@ namespace RE_RE.Creatures
             bool inlineX = false;
             bool inlineY = false;
 
-            // The counter is never negative in the shown code, so this condition always holds.
+            // The counter is never negative, so this condition always holds.
             if (moveTimePassed >= 0)
             {
                 moveTimePassed = 0;
