@@ -302,11 +302,11 @@ namespace RE_RE
             int right = CollisionRectangle.Right;
             int bottom = CollisionRectangle.Bottom;
             // With several blockers the nearest one decides the returned distance.
-            foreach (IGameObject creature in GameField.GameObjects)
+            foreach (IGameObject gameObject in GameField.GameObjects)
             {
-                if (creature != this && creature.Solid)
+                if (gameObject != this && gameObject.Solid)
                 {
-                    Rectangle tmpCollision = creature.CollisionRectangle;
+                    Rectangle tmpCollision = gameObject.CollisionRectangle;
                     switch (direct)
                     {
                         case Direction.Up:

@@ -483,26 +483,26 @@ namespace RE_RE {
             }
 
             if (!gameOver) {
-                foreach (var tile in GameField.GameObjects) {
+                foreach (var gameObject in GameField.GameObjects) {
                     // Removing changes GameObjects during the foreach, so the loop stops right
                     // after; the objects after it skip this frame and at most one object is
                     // removed per frame.
-                    if (tile.IsDestroyed) {
-                        HandleGameobjectDestroyed(tile);
+                    if (gameObject.IsDestroyed) {
+                        HandleGameobjectDestroyed(gameObject);
                         break;
                     }
 
-                    tile.Update();
-                    g.DrawImage(tile.Image, tile.DrawingRectangle);
-                    if (tile is Creature) {
-                        var creature = (Creature) tile;
+                    gameObject.Update();
+                    g.DrawImage(gameObject.Image, gameObject.DrawingRectangle);
+                    if (gameObject is Creature) {
+                        var creature = (Creature) gameObject;
                         // Health bars appear only on damaged creatures.
                         if (creature.Health != creature.MaxHealth)
                             DrawHealthBar(creature, g);
                     }
 
-                    if (tile is ShopItem)
-                        DrawShopItemCost((ShopItem) tile, g);
+                    if (gameObject is ShopItem)
+                        DrawShopItemCost((ShopItem) gameObject, g);
                 }
                 HandleMessages(g);
             }
@@ -523,11 +523,11 @@ namespace RE_RE {
                     g.DrawRectangle(Pens.Red, position.X - 5, position.Y - 5, 10, 10);
                 }
 
-                foreach (var tile in GameField.GameObjects) {
-                    g.DrawRectangle(Pens.Red, tile.CollisionRectangle);
+                foreach (var gameObject in GameField.GameObjects) {
+                    g.DrawRectangle(Pens.Red, gameObject.CollisionRectangle);
 
-                    if (tile is DMonster) {
-                        var monster = (DMonster) tile;
+                    if (gameObject is DMonster) {
+                        var monster = (DMonster) gameObject;
                         // DrawLines needs at least two points.
                         if (monster.PointPathToPlayer.Count > 1)
                             g.DrawLines(new Pen(Brushes.Green, 10), monster.PointPathToPlayer.ToArray());
