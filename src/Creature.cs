@@ -154,19 +154,19 @@ namespace RE_RE
 
             double steps = distance / hypotenuse;
 
-            int hipotenuseMultiX = 1;
-            int hipotenuseMultiYY = 1;
+            int hypotenuseMultiX = 1;
+            int hypotenuseMultiY = 1;
 
             if (moveTimePassed >= 5 && (steps > 0 || point.GetDistanceBetween(this.Center) < hypotenuse))
             {                
                 moveTimePassed = 0;
                 if (point.X < Position.X)
-                    hipotenuseMultiX = -1;
+                    hypotenuseMultiX = -1;
                 if (point.Y < Position.Y)
-                    hipotenuseMultiYY = -1;
+                    hypotenuseMultiY = -1;
                 // Offsetting the backing field and then reassigning Position routes the change
                 // through the setter.
-                position.Offset(hipotenuseMultiX * hypotenuse, hipotenuseMultiYY * hypotenuse);        
+                position.Offset(hypotenuseMultiX * hypotenuse, hypotenuseMultiY * hypotenuse);        
                 this.Position = position;
                 RecalculateCollision();
                 moveTimer.Start();

@@ -25,8 +25,8 @@ namespace RE_RE {
             foreach (var line in lines) {
                 // Only the part before the first ':' is the name, which is why names with ':' are
                 // refused; a line with no ':' or no number throws.
-                var tuple = line.Split(':');
-                tuples.Add(Tuple.Create(tuple[0], int.Parse(tuple[1].Trim())));
+                var parts = line.Split(':');
+                tuples.Add(Tuple.Create(parts[0], int.Parse(parts[1].Trim())));
             }
 
             // Sorted by score, lowest first.

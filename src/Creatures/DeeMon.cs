@@ -177,9 +177,9 @@ namespace RE_RE.Creatures
                     int chance = rand.Next(11);
                     if (chance > 6)
                     {
-                        var pointToGo = new Point(Position.X + chance, Position.Y + chance);
+                        var startPoint = new Point(Position.X + chance, Position.Y + chance);
                         var pointInTile = new Point(currentTile.TilePosition.X, currentTile.TilePosition.Y);
-                        GameField.AddGameobject(new EnergyBall(pointToGo, pointInTile));
+                        GameField.AddGameobject(new EnergyBall(startPoint, pointInTile));
                     }
                     
                 }

@@ -153,11 +153,11 @@ namespace RE_RE.GameObjects
             // gives sqrt(8) = 2, MoveSpeed 3 gives sqrt(18) = 4.
             int dmove = (int)System.Math.Sqrt(2 * ((int)MoveSpeed * (int)MoveSpeed));
             //dt value is in time this object must travel...
-            double passingCollsionBorderTime = distanceToPoint / dmove;
+            double steps = distanceToPoint / dmove;
             int dx = 1, dy = 1;
             // moveTimePassed counts 10 ms ticks, so a step happens at most every two ticks once
             // the timer runs.
-            if (moveTimePassed >= 2 && (passingCollsionBorderTime > 0 || PointExtension.GetDistanceBetween(Center, point) < dmove))
+            if (moveTimePassed >= 2 && (steps > 0 || PointExtension.GetDistanceBetween(Center, point) < dmove))
             {
                 moveTimePassed = 0;
                 //Moving with a constant speed
@@ -170,7 +170,7 @@ namespace RE_RE.GameObjects
                 // Starting an already running timer has no further effect; the first step starts
                 // it.
                 moveTimer.Start();
-                passingCollsionBorderTime--;
+                steps--;
             }
         }
 
