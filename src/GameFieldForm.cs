@@ -233,13 +233,11 @@ namespace RE_RE {
         }
 
         private void DrawMainMenu() {
-            var main = MakeMainMenuPanel();
-            Controls.Add(main);
+            Controls.Add(MakeMainMenuPanel());
         }
 
         private void DrawInGameMenu() {
-            var main = MakeInGameMenuPanel();
-            Controls.Add(main);
+            Controls.Add(MakeInGameMenuPanel());
         }
 
         /// <summary>

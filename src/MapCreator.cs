@@ -77,7 +77,6 @@ namespace RE_RE
         public static void CreateMap()
         {
             GameField.MonsterCounter = 0;
-            var trolololo = "\r\n";
             
             var i = Rand.Next(LvlElements.Lvls.Count);
             string currentLvlTemplate = LvlElements.Lvls[i];
@@ -101,7 +100,7 @@ namespace RE_RE
                 
 
             // RemoveEmptyEntries drops empty pieces, so a trailing separator adds no empty row.
-            string[] mapLines = currentLvlTemplate.Split(new[] { trolololo }, StringSplitOptions.RemoveEmptyEntries);
+            string[] mapLines = currentLvlTemplate.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
 
             // Every row is read at the length of row 0; a shorter later row would throw
             // IndexOutOfRangeException.
@@ -240,11 +239,9 @@ namespace RE_RE
                 {
                     var decor = Decorations.GetRandomDecoration();
                     decor.Position = GameField.Map[x, y].TilePosition;
-                    var image = decor.Image;
                     // RotateFlip changes the bitmap in place, so each call needs its own image
                     // from GetRandomDecoration.
-                    image.RotateFlip(RotateFlipType.Rotate270FlipNone);
-                    decor.Image = image;
+                    decor.Image.RotateFlip(RotateFlipType.Rotate270FlipNone);
                     GameField.AddGameobject(decor);
                 }
             }
@@ -254,9 +251,7 @@ namespace RE_RE
                 {
                     var decor = Decorations.GetRandomDecoration();
                     decor.Position = GameField.Map[x, y].TilePosition;
-                    var image = decor.Image;
-                    image.RotateFlip(RotateFlipType.Rotate90FlipNone);
-                    decor.Image = image;
+                    decor.Image.RotateFlip(RotateFlipType.Rotate90FlipNone);
                     GameField.AddGameobject(decor);
                 }
             }
@@ -266,9 +261,7 @@ namespace RE_RE
                 {
                     var decor = Decorations.GetRandomDecoration();
                     decor.Position = GameField.Map[x, y].TilePosition;
-                    var image = decor.Image;
-                    image.RotateFlip(RotateFlipType.Rotate180FlipNone);
-                    decor.Image = image;
+                    decor.Image.RotateFlip(RotateFlipType.Rotate180FlipNone);
                     GameField.AddGameobject(decor);
                 }
             }

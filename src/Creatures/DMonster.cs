@@ -103,8 +103,7 @@ namespace RE_RE.Creatures
         private void Attack()
         {
             GameField.SoundPlayer.PlaySound("ShootDMonster");
-            var playerPosition = new Point(GameField.Player.Position.X, GameField.Player.Position.Y);
-            GameField.AddGameobject(new EnergyBall(Position, playerPosition));
+            GameField.AddGameobject(new EnergyBall(Position, GameField.Player.Position));
         }
 
         /// <summary>
@@ -217,10 +216,6 @@ namespace RE_RE.Creatures
 
         private bool CheckCreature(int x, int y)
         {
-            var left = CollisionRectangle.Left;
-            var top = CollisionRectangle.Top;
-            var right = CollisionRectangle.Right;
-            var bottom = CollisionRectangle.Bottom;
             foreach (var obj in GameField.GameObjects)
             {
                 if (obj == this) continue;

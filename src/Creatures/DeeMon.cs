@@ -178,8 +178,7 @@ namespace RE_RE.Creatures
                     if (chance > 6)
                     {
                         var startPoint = new Point(Position.X + chance, Position.Y + chance);
-                        var pointInTile = new Point(currentTile.TilePosition.X, currentTile.TilePosition.Y);
-                        GameField.AddGameobject(new EnergyBall(startPoint, pointInTile));
+                        GameField.AddGameobject(new EnergyBall(startPoint, currentTile.TilePosition));
                     }
                     
                 }

@@ -231,10 +231,6 @@ namespace RE_RE.Creatures
 
         private bool CheckCreature(int x, int y)
         {
-            var left = CollisionRectangle.Left;
-            var top = CollisionRectangle.Top;
-            var right = CollisionRectangle.Right;
-            var bottom = CollisionRectangle.Bottom;
             foreach (var obj in GameField.GameObjects)
             {
                 if (obj == this) continue;

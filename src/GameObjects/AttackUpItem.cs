@@ -4,8 +4,7 @@ namespace RE_RE.GameObjects
     {
         public AttackUpItem()
         {
-            var file = @"Textures/AttackUp.png";
-            Image = System.Drawing.Image.FromFile(file);
+            Image = System.Drawing.Image.FromFile(@"Textures/AttackUp.png");
             RecalculateCollision();
             Solid = false;
         }

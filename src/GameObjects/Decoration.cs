@@ -51,9 +51,8 @@ namespace RE_RE.GameObjects
         /// </summary>
         public Decoration(Decoration deco)
         {
-            Position = new Point(deco.Position.X, deco.Position.Y);
-            var file = Image.FromFile(deco.ImageLocation);
-            Image = file;
+            Position = deco.Position;
+            Image = Image.FromFile(deco.ImageLocation);
         }
 
         public void Update()

@@ -151,7 +151,7 @@ namespace RE_RE.GameObjects
             moveTimer.Interval = 10;
             // Step length is the diagonal of MoveSpeed on both axes, cast to int; MoveSpeed 2
             // gives sqrt(8) = 2, MoveSpeed 3 gives sqrt(18) = 4.
-            int dmove = (int)System.Math.Sqrt(2 * ((int)MoveSpeed * (int)MoveSpeed));
+            int dmove = (int)System.Math.Sqrt(2 * MoveSpeed * MoveSpeed);
             //dt value is in time this object must travel...
             double steps = distanceToPoint / dmove;
             int dx = 1, dy = 1;
