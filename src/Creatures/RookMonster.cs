@@ -42,7 +42,7 @@ namespace RE_RE.Creatures
             ScoreCost = 1;
 
 
-            AttackRange = 64;
+            AttackRange = GameField.TileSize;
             AttackSpeed = 10;
             // Ready to hit immediately. After that, one hit per 10 × 100 ms = 1 s.
             attackTimePassed = AttackSpeed;
