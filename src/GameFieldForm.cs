@@ -565,12 +565,12 @@ namespace RE_RE {
 
             // Integer fill width: health 30 of max 100 on a 40-pixel-wide creature gives 30*40/100
             // = 12 pixels. MaxHealth must not be 0.
-            var redLength = creature.Health * creature.CollisionRectangle.Width / creature.MaxHealth;
+            var fillLength = creature.Health * creature.CollisionRectangle.Width / creature.MaxHealth;
 
-            var redBar = new Rectangle(creature.Position.X, creature.Position.Y - 8, redLength, 4);
+            var fillBar = new Rectangle(creature.Position.X, creature.Position.Y - 8, fillLength, 4);
 
             g.DrawRectangle(Pens.Black, healthBar);
-            g.FillRectangle(Brushes.LawnGreen, redBar);
+            g.FillRectangle(Brushes.LawnGreen, fillBar);
         }
 
         /// <summary>
